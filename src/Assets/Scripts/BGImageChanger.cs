@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class BGImageChanger : MonoBehaviour
+{
+    public Image im;
+    public List<Sprite> bgSprites;
+    private int currentSpriteID;
+    
+    [SerializeField] private float latency;
+    private float elapsedTime;
+    
+    void Start()
+    {
+        elapsedTime = 0;
+        currentSpriteID = 0;
+    }
+    
+    void Update()
+    {
+        elapsedTime += Time.deltaTime;
+
+        if (elapsedTime > latency)
+        {
+            currentSpriteID = (currentSpriteID + 1) % bgSprites.Count;
+            elapsedTime = 0;
+
+            im.sprite = bgSprites[currentSpriteID];
+        }
+    }
+}
