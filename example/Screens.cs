@@ -129,13 +129,12 @@ public static class Screens
         return finish;
     }
 
-    // charge le niveau demandé, puis fait tourner des frames jusqu'à ce que son chrono marque seconds
+    // charge le niveau demandé, puis fait tourner des frames pendant seconds de temps de jeu
     public static void PlayLevel(float seconds)
     {
         Engine.RunFrame(0);
-        TimerUI timer = Engine.Find("overlayLevel").GetComponent<TimerUI>();
-        while (timer.elapsedTime < seconds)
-            Engine.RunFrame(Math.Min(Frame, seconds - timer.elapsedTime));
+        for (float played = 0; played < seconds; played += Frame)
+            Engine.RunFrame(Math.Min(Frame, seconds - played));
     }
 
     // le joueur entre dans l'arrivée
