@@ -2,7 +2,10 @@
 // remis à zéro. Le stand-in a un état global (temps, touches, sélection, scène, dossier) : pas de parallèle.
 using System;
 using System.IO;
+using TMPro;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -29,12 +32,19 @@ public abstract class Host : IDisposable
     // une ligne de _SaveTime.txt, par son index
     protected static string Saved(int index) => File.ReadAllLines("_SaveTime.txt")[index];
 
-    protected static void Save(int index, string value)
+    // écrit une ligne d'un fichier du jeu, par son index
+    protected static void Save(int index, string value, string file = "_SaveTime.txt")
     {
-        string[] lines = File.ReadAllLines("_SaveTime.txt");
+        string[] lines = File.ReadAllLines(file);
         lines[index] = value;
-        File.WriteAllLines("_SaveTime.txt", lines);
+        File.WriteAllLines(file, lines);
     }
 
     protected static T Find<T>(string name) => Engine.Find(name).GetComponent<T>();
+
+    // ce que montre à l'écran le texte ou l'image de ce nom
+    protected static string Text(string name) => Find<TextMeshProUGUI>(name).text;
+    protected static Color ColorOf(string name) => Find<Image>(name).color;
+
+    protected static string ActiveScene() => SceneManager.GetActiveScene().name;
 }
