@@ -30,14 +30,12 @@ public static class Program
         Screens.ReachFinish();
         Show("level " + world + "-" + level + ", finished after " + seconds + " s");
 
-        Engine.Release(KeyCode.Escape);
-        Engine.RunFrame(Screens.Frame);
+        Screens.Release(KeyCode.Escape);
         Engine.RunFrame(Screens.Frame);
         Screens.Select(level);
         Show("Escape: LevelSelect" + world + " again, level " + level + " selected");
 
-        Engine.Release(KeyCode.Escape);
-        Engine.RunFrame(Screens.Frame);
+        Screens.Release(KeyCode.Escape);
         Engine.RunFrame(Screens.Frame);
         Screens.Select(world);
         Show("Escape: WorldSelect again, world " + world + " selected");

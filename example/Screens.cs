@@ -150,6 +150,13 @@ public static class Screens
         Engine.RunFrame(Frame);
     }
 
+    // le joueur relâche une touche (KeyCode) ou un bouton (son nom), puis une frame passe
+    public static void Release(object keyOrButton)
+    {
+        Engine.Release(keyOrButton);
+        Engine.RunFrame(Frame);
+    }
+
     // l'écran tel que le joueur le voit : chaque objet qui a un texte ou une couleur, par son nom
     public static void Print()
     {

@@ -70,8 +70,7 @@ public class LevelSelectTests : Host
         Assert.Equal("banner 2", Find<Image>("bgLevel").sprite.name);
         Assert.Equal(new Color(0, 0, 0, 0), ColorOf("ttbuClock"));
 
-        Engine.Release(KeyCode.Escape);
-        Engine.RunFrame(Screens.Frame);
+        Screens.Release(KeyCode.Escape);
         Assert.Equal("WorldSelect", ActiveScene());
     }
 }

@@ -96,8 +96,7 @@ public class LevelTests : Host
     {
         Screens.Open("2-3");
         Screens.PlayLevel(1);
-        Engine.Release(KeyCode.Escape);
-        Engine.RunFrame(Screens.Frame);
+        Screens.Release(KeyCode.Escape);
 
         Assert.Equal("LevelSelect2", ActiveScene());
         Assert.Equal("", Saved(32));

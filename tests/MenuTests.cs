@@ -42,8 +42,7 @@ public class MenuTests : Host
         Assert.False(pages[0].activeInHierarchy);
         Assert.True(pages[2].activeInHierarchy);
 
-        Engine.Release(KeyCode.Escape);
-        Engine.RunFrame(Screens.Frame);
+        Screens.Release(KeyCode.Escape);
         Assert.False(pages[2].activeInHierarchy);
         Assert.True(pages[0].activeInHierarchy);
         Assert.False(guide.GuideCanvas.activeInHierarchy);
@@ -71,8 +70,7 @@ public class MenuTests : Host
         Assert.True(extras.CanvasList[1].activeInHierarchy);
         Assert.Same(extras.firstButtonList[1].gameObject, EventSystem.current.currentSelectedGameObject);
 
-        Engine.Release("Cancel");
-        Engine.RunFrame(Screens.Frame);
+        Screens.Release("Cancel");
         Assert.Equal("MainMenu", ActiveScene());
     }
 

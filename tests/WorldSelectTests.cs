@@ -76,26 +76,20 @@ public class WorldSelectTests : Host
         SaveWorld(21, 1, 0, 0);
         OpenWorldSelect();
 
-        Release(KeyCode.Q);
+        Screens.Release(KeyCode.Q);
         Assert.Equal("1", Selected());
         Screens.Select(2);
-        Release("Run");
+        Screens.Release("Run");
         Assert.Equal("12", Selected());
-        Release(KeyCode.Q);
+        Screens.Release(KeyCode.Q);
         Assert.Equal("21", Selected());
-        Release("Return");
+        Screens.Release("Return");
         Assert.Equal("11", Selected());
-        Release(KeyCode.D);
+        Screens.Release(KeyCode.D);
         Assert.Equal("1", Selected());
 
-        Release(KeyCode.Escape);
+        Screens.Release(KeyCode.Escape);
         Assert.Equal("MainMenu", ActiveScene());
-    }
-
-    private static void Release(object keyOrButton)
-    {
-        Engine.Release(keyOrButton);
-        Engine.RunFrame(Screens.Frame);
     }
 
     private static string Selected() => EventSystem.current.currentSelectedGameObject.name;
