@@ -27,6 +27,9 @@ namespace UnityEngine.EventSystems
         public static EventSystem current { get; } = new EventSystem();
 
         public GameObject currentSelectedGameObject { get; internal set; }
+
+        // un clic dans le vide sélectionne null
+        public void SetSelectedGameObject(GameObject selected) => currentSelectedGameObject = selected;
     }
 }
 

@@ -66,6 +66,13 @@ public class WorldSelectTests : Host
         Screens.Select(3);
         Assert.Equal("World score : 125/250", Text("scoreText"));
         Assert.Equal(new Color(0.6f, 0.6f, 0.7f, 0.8f), ColorOf("infosBG"));
+
+        // un clic dans le vide, puis un objet qui n'est pas un monde : l'écran garde le monde 3
+        EventSystem.current.SetSelectedGameObject(null);
+        Engine.RunFrame(Screens.Frame);
+        EventSystem.current.SetSelectedGameObject(Engine.Find("changeChapter"));
+        Engine.RunFrame(Screens.Frame);
+        Assert.Equal("World 3", Text("titleText"));
     }
 
     // Q ne saute pas vers un monde verrouillé

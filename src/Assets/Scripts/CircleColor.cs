@@ -141,9 +141,10 @@ public class CircleColor : MonoBehaviour
         }
 
         // si on change de monde
-        if (Int32.Parse(EventSystem.current.currentSelectedGameObject.name) != _worldActive)
+        GameObject selectedObject = EventSystem.current.currentSelectedGameObject;
+        if (selectedObject != null && Int32.TryParse(selectedObject.name, out int worldSelected) && worldSelected != _worldActive)
         {
-            _worldActive = Int32.Parse(EventSystem.current.currentSelectedGameObject.name);
+            _worldActive = worldSelected;
             int levelsCleared = Int32.Parse(scoreLine[(_worldActive - 1)*30+26]);
             int FCcounter = Int32.Parse(scoreLine[(_worldActive - 1)*30+27]);
             
