@@ -46,13 +46,15 @@ public class LevelSelectTests : Host
         Assert.Equal("Score : 100/125", Text("scoreText"));
     }
 
-    // l'horloge ultime n'apparaît qu'à partir du palier expert
+    // l'horloge ultime n'apparaît qu'à partir du palier expert ; sans temps ultime, l'expert est le plus haut
     [Fact]
     public void LevelInfoShowsTheSelectedLevelAndItsBestTier()
     {
         Save(3, "40.00");
         Save(3, "2", "_LevelDifficulty.txt");
         Save(1, "50.00");
+        Save(4, "20.00");
+        Save(4, "", "_TimeToBeatUltimate.txt");
         OpenLevelSelect();
 
         Screens.Select(4);
@@ -69,6 +71,10 @@ public class LevelSelectTests : Host
         Screens.Select(2);
         Assert.Equal("banner 2", Find<Image>("bgLevel").sprite.name);
         Assert.Equal(new Color(0, 0, 0, 0), ColorOf("ttbuClock"));
+
+        Screens.Select(5);
+        Assert.Equal("banner 3", Find<Image>("bgLevel").sprite.name);
+        Assert.Equal("pin 1", Find<Image>("difficultyPin").sprite.name);
 
         Screens.Release(KeyCode.Escape);
         Assert.Equal("WorldSelect", ActiveScene());

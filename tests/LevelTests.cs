@@ -59,6 +59,20 @@ public class LevelTests : Host
         Assert.Equal(new Color(red, green, blue, 1), ColorOf("timeBG"));
     }
 
+    // sans temps ultime, l'expert est le plus haut palier, et le temps est sauvé
+    [Fact]
+    public void FinishWithoutAnUltimateTimeShowsTheExpertTierAndSaves()
+    {
+        Save(2, "", "_TimeToBeatUltimate.txt");
+        Screens.Open("1-3");
+        Screens.PlayLevel(20);
+        Screens.ReachFinish();
+
+        Assert.Equal(new Color(0.6f, 0.6f, 0.7f, 1), ColorOf("timeBG"));
+        Assert.Equal("20.00", Saved(2));
+        Assert.False(Engine.Find("overlayLevel").activeInHierarchy);
+    }
+
     [Fact]
     public void FinishKeepsABetterSavedTimeAndShowsIt()
     {

@@ -143,7 +143,7 @@ public class Finish : MonoBehaviour
             rightTimeText.text = timeToBEAT;
         }
         
-        else if (eT > Single.Parse(timeToBEATT))
+        else if (timeToBEATT == "" || eT > Single.Parse(timeToBEATT))
         {
             timeBG.GetComponent<Image>().color = new Color(0.6f, 0.6f, 0.7f, 1);
             leftTimeBG.GetComponent<Image>().color = new Color(0.6f, 0.6f, 0.7f, 0.8f);

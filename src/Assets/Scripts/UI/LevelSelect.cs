@@ -221,7 +221,7 @@ public class LevelSelect : MonoBehaviour
                 ttbuBG.GetComponent<Image>().color = new Color(0.9f, 0.6f, 0f, 1f);
                 ttbuClock.GetComponent<Image>().color = new Color(1f, 1f, 1f, 1f);
                 ttbuLevel.color = new Color(0f, 0f, 0f, 1f);
-                if (float.Parse(personalBestTime) > float.Parse(timeToBeatUltimate))
+                if (timeToBeatUltimate == "" || float.Parse(personalBestTime) > float.Parse(timeToBeatUltimate))
                 {
                     //Pin 3 (expert)
                     bgLevel.GetComponent<Image>().color = new Color(0.6f, 0.6f, 0.7f, 1f);
