@@ -165,7 +165,7 @@ namespace UnityEngine
             pendingScene = null;
             objects.Clear();
             routines.Clear();
-            EventSystem.current.currentSelectedGameObject = null;
+            EventSystem.current.SetSelectedGameObject(null);
             ActiveScene = scene;
             SceneLoaded?.Invoke(scene);
         }

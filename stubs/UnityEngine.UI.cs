@@ -16,7 +16,7 @@ namespace UnityEngine.UI
     public class Button : Component
     {
         // le bouton devient la sélection de l'EventSystem
-        public void Select() { EventSystems.EventSystem.current.currentSelectedGameObject = gameObject; }
+        public void Select() { EventSystems.EventSystem.current.SetSelectedGameObject(gameObject); }
     }
 }
 
@@ -26,9 +26,9 @@ namespace UnityEngine.EventSystems
     {
         public static EventSystem current { get; } = new EventSystem();
 
-        public GameObject currentSelectedGameObject { get; internal set; }
+        public GameObject currentSelectedGameObject { get; private set; }
 
-        // un clic dans le vide sélectionne null
+        // un bouton, ou null : un clic dans le vide, une scène chargée
         public void SetSelectedGameObject(GameObject selected) => currentSelectedGameObject = selected;
     }
 }
