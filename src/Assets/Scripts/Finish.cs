@@ -112,17 +112,17 @@ public class Finish : MonoBehaviour
     private void evaluateTime(float eT)
     { 
         // récupération des fichiers de temps à amasser
-        string fileName1 = "_TimeToBeat.txt";
-        string fileName2 = "_TimeToBeatExpert.txt";
-        string fileName3 = "_TimeToBeatUltimate.txt";
-        ttbLine = File.ReadAllLines(fileName1);
-        ttbeLine = File.ReadAllLines(fileName2);
-        ttbuLine = File.ReadAllLines(fileName3);
+        string fileNameTTB = "_TimeToBeat.txt";
+        string fileNameTTBE = "_TimeToBeatExpert.txt";
+        string fileNameTTBU = "_TimeToBeatUltimate.txt";
+        ttbLine = File.ReadAllLines(fileNameTTB);
+        ttbeLine = File.ReadAllLines(fileNameTTBE);
+        ttbuLine = File.ReadAllLines(fileNameTTBU);
         
         // insère dans les var les valeurs associées au niveau à étudier
         String timeToBeat = ttbLine[lineToEdit - 1];
-        String timeToBEAT = ttbeLine[lineToEdit - 1];
-        String timeToBEATT = ttbuLine[lineToEdit - 1];
+        String timeToBeatExpert = ttbeLine[lineToEdit - 1];
+        String timeToBeatUltimate = ttbuLine[lineToEdit - 1];
         
         if (eT > Single.Parse(timeToBeat))
         {
@@ -134,29 +134,29 @@ public class Finish : MonoBehaviour
             rightTimeText.text = timeToBeat;
         }
             
-        else if (eT > Single.Parse(timeToBEAT))
+        else if (eT > Single.Parse(timeToBeatExpert))
         {
             timeBG.GetComponent<Image>().color = new Color(0.4f, 0, 0, 1);
             leftTimeBG.GetComponent<Image>().color = new Color(0.4f, 0, 0, 0.8f);
             leftTimeText.text = timeToBeat;
             rightTimeBG.GetComponent<Image>().color = new Color(0.6f, 0.6f, 0.7f, 0.8f);
-            rightTimeText.text = timeToBEAT;
+            rightTimeText.text = timeToBeatExpert;
         }
         
-        else if (timeToBEATT == "" || eT > Single.Parse(timeToBEATT))
+        else if (timeToBeatUltimate == "" || eT > Single.Parse(timeToBeatUltimate))
         {
             timeBG.GetComponent<Image>().color = new Color(0.6f, 0.6f, 0.7f, 1);
             leftTimeBG.GetComponent<Image>().color = new Color(0.6f, 0.6f, 0.7f, 0.8f);
-            leftTimeText.text = timeToBEAT;
+            leftTimeText.text = timeToBeatExpert;
             rightTimeBG.GetComponent<Image>().color = new Color(0.9f, 0.8f, 0f, 0.8f);
-            rightTimeText.text = timeToBEATT;
+            rightTimeText.text = timeToBeatUltimate;
         }
         
         else
         {
             timeBG.GetComponent<Image>().color = new Color(0.9f, 0.8f, 0, 1);
             leftTimeBG.GetComponent<Image>().color = new Color(0.9f, 0.8f, 0, 0.8f);
-            leftTimeText.text = timeToBEATT;
+            leftTimeText.text = timeToBeatUltimate;
             rightTimeText.color = new Color(0, 0, 0, 0);
             rightTimeBG.GetComponent<Image>().color = new Color(0, 0, 0, 0);
             rightArrow.GetComponent<Image>().color = new Color(0, 0, 0, 0);
