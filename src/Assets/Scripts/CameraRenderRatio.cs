@@ -4,11 +4,9 @@ public class CameraRenderRatio : MonoBehaviour
 {
     void Start()
     {
-        if((float)Screen.width / (float)Screen.height < (16f/9f)) // format <16/9
+        if((float)Screen.width / Screen.height < (16f/9f)) // format <16/9
         {
-            float calcul = (Screen.width * 9) / 16;
-            
-            Screen.SetResolution(Screen.width, (int)calcul, true);
+            Screen.SetResolution(Screen.width, (Screen.width * 9) / 16, true);
         }
         else
             Screen.SetResolution((Screen.height * 16) / 9, Screen.height, true);
