@@ -10,7 +10,7 @@ public class FollowPlayer : MonoBehaviour
 
     private Vector2 _animaPosition;
     private Vector3 _playerPosition;
-    private Vector3 _temp;
+    private Vector3 _playerToAnima;
 
     void Start() { speed *= 0.01f; }
 
@@ -19,12 +19,12 @@ public class FollowPlayer : MonoBehaviour
         _animaPosition = anima.transform.position;
         _playerPosition = RBPlayer.transform.position;
         
-        _temp = new Vector3(_animaPosition.x - _playerPosition.x, _animaPosition.y - _playerPosition.y, 0);
+        _playerToAnima = new Vector3(_animaPosition.x - _playerPosition.x, _animaPosition.y - _playerPosition.y, 0);
         
-        if (_temp.magnitude < detectionRadius && RBPlayer.constraints != RigidbodyConstraints2D.FreezeAll)
+        if (_playerToAnima.magnitude < detectionRadius && RBPlayer.constraints != RigidbodyConstraints2D.FreezeAll)
         {
-            _temp.Normalize();
-            anima.transform.position = new Vector2(_animaPosition.x - _temp.x * speed, _animaPosition.y - _temp.y * speed);
+            _playerToAnima.Normalize();
+            anima.transform.position = new Vector2(_animaPosition.x - _playerToAnima.x * speed, _animaPosition.y - _playerToAnima.y * speed);
         }
     }
 }
