@@ -102,10 +102,10 @@ public class CircleColor : MonoBehaviour
     }
 
     // pour changer le temps d'un nv
-    private static void lineChanger(int newTime, string fileName, int line_to_edit)
+    private static void lineChanger(int newValue, string fileName, int line_to_edit)
     {
         String[] arrLine = File.ReadAllLines(fileName);
-        arrLine[line_to_edit - 1] = newTime.ToString("0");
+        arrLine[line_to_edit - 1] = newValue.ToString("0");
         File.WriteAllLines(fileName, arrLine);
     }
 

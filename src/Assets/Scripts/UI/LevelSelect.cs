@@ -156,11 +156,11 @@ public class LevelSelect : MonoBehaviour
     }
 
     //Writes a value on the given line (1-based) of a save file
-    static void lineChanger(int newTime, string fileName, int line_to_edit)
+    static void lineChanger(int newValue, string fileName, int line_to_edit)
     {
 
         string[] arrLine = File.ReadAllLines(fileName);
-        arrLine[line_to_edit - 1] = newTime.ToString("0");
+        arrLine[line_to_edit - 1] = newValue.ToString("0");
         File.WriteAllLines(fileName, arrLine);
     }
 
