@@ -182,7 +182,7 @@ public class LevelSelect : MonoBehaviour
             string timeToBeatExpert = ttbeLine[((worldID - 1) * 30) + (_levelActive - 1)];
             string timeToBeatUltimate = ttbuLine[((worldID - 1) * 30) + (_levelActive - 1)];
 
-            nameLevel.text = levelLine[((worldID - 1) * 25) + (_levelActive - 1)]; ;
+            nameLevel.text = levelLine[((worldID - 1) * 25) + (_levelActive - 1)];
             pbLevel.text = personalBestTime;
             ttbLevel.text = timeToBeat;
             ttbeLevel.text = timeToBeatExpert;
